@@ -257,8 +257,8 @@ namespace WpfApplication1Anima
             ImagePowerHigh.ImageSource = new BitmapImage(new Uri("pack://application:,,,/WpfApplication1Anima;Component/resource/PowerHigh.png"));
             ImagePowerSuper.ImageSource = new BitmapImage(new Uri("pack://application:,,,/WpfApplication1Anima;Component/resource/PowerSuper.png"));
             ImagePowerSaver.ImageSource = new BitmapImage(new Uri("pack://application:,,,/WpfApplication1Anima;Component/resource/PowerSaver.png"));
-            ImageCableAC.ImageSource = new BitmapImage(new Uri("pack://application:,,,/WpfApplication1Anima;Component/resource/DC.png"));
-            ImageCableDC.ImageSource = new BitmapImage(new Uri("pack://application:,,,/WpfApplication1Anima;Component/resource/AC.png"));
+            ImageCableAC.ImageSource = new BitmapImage(new Uri("pack://application:,,,/WpfApplication1Anima;Component/resource/AC.png"));
+            ImageCableDC.ImageSource = new BitmapImage(new Uri("pack://application:,,,/WpfApplication1Anima;Component/resource/DC.png"));
 
             ImageLevel[0] = new ImageBrush();
             ImageLevel[1] = new ImageBrush();
@@ -647,18 +647,20 @@ namespace WpfApplication1Anima
                 case EUINAME.IDB_CABLE_DC:
                     Windbmp.Fill = ImageCableDC;
                     break;
-                // The four APS values are accepted but change neither brush, so the previous icon
-                // stays on screen.
                 case EUINAME.IDB_APS_OFFCN:
 
+                    Windbmp.Fill = ImageAPSOFFCN;
                     break;
                 case EUINAME.IDB_APS_OFFEN:
 
+                    Windbmp.Fill = ImageAPSOFFEN;
                     break;
                 case EUINAME.IDB_APS_ONCN:
+                    Windbmp.Fill = ImageAPSONCN;
                     break;
                 case EUINAME.IDB_APS_ONEN:
 
+                    Windbmp.Fill = ImageAPSONEN;
                     break;
             }
         }
