@@ -736,15 +736,10 @@ namespace WpfApplication1Anima
                 this.ShowInTaskbar = false;
                 // The timer stops only on this path, so a failed attempt repeats on every tick.
                 NotShowTaskBarTimer.Stop();
+                _bNotShowIconTaskBar = true;
             }
             catch (Exception)
             {
-                _bNotShowIconTaskBar = false;
-            }
-            finally
-            {
-                // This runs on every path, so the flag reads true only from the setter until the
-                // next tick.
                 _bNotShowIconTaskBar = false;
             }
             
