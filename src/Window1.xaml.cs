@@ -703,7 +703,7 @@ namespace WpfApplication1Anima
                 // Every assignment, true or false, starts the timer whose tick hides the taskbar
                 // button; the value does not steer the tick. Each assignment also adds one more
                 // handler to Tick.
-                NotShowTaskBarTimer.Tick += new EventHandler(RocketTick2);
+                NotShowTaskBarTimer.Tick += new EventHandler(NotShowTaskBarTick);
                 // The real spacing of ticks is set by the dispatcher and the system timer, not by
                 // this value alone.
                 NotShowTaskBarTimer.Interval = TimeSpan.FromSeconds(0.001);
@@ -712,7 +712,7 @@ namespace WpfApplication1Anima
             }
         }
 
-        private void RocketTick2(object sender, EventArgs e)
+        private void NotShowTaskBarTick(object sender, EventArgs e)
         {
             // The style change needs the window's native handle, so nothing is done until the
             // window can be activated. A false return leaves the timer running, and the next tick
