@@ -427,10 +427,7 @@ namespace WpfApplication1Anima
             Level.Fill = null;
             // A value with no matching case falls through the switch. The bar stays cleared and
             // the icon keeps whatever was shown before.
-            EUINAME emUINAME = (EUINAME)(UiType);
-
-
-            switch (emUINAME)
+            switch ((EUINAME)UiType)
             {
                 case EUINAME.IDB_BRIGHTNESS:
 
@@ -722,12 +719,11 @@ namespace WpfApplication1Anima
                 _bNotShowIconTaskBar = false;
                 return;
             }
-            HwndSource hwndSource = null;
             try
             {
                 // PresentationSource.FromVisual returns null while the window has no HWND. The
                 // resulting exception is caught below, and the timer keeps retrying.
-                hwndSource = (HwndSource)PresentationSource.FromVisual(this);
+                HwndSource hwndSource = (HwndSource)PresentationSource.FromVisual(this);
                 IntPtr Handle = hwndSource.Handle ;
                 int exStyle = GetWindowLong(Handle, GWL_EXSTYLE);
                 // WS_EX_TOOLWINDOW keeps the window off the taskbar and out of Alt+Tab. OR-ing
